@@ -1,0 +1,5 @@
+namespace ObteRix;
+
+public partial class App : System.Windows.Application
+{
+}
