@@ -44,6 +44,11 @@ public partial class MainWindow : Window
         }
     }
 
+    private async void Open_Click(object sender, RoutedEventArgs e)
+    {
+        await OpenAsync();
+    }
+
     private async void Address_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.Key == Key.Enter) await OpenAsync();
