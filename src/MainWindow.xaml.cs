@@ -64,6 +64,8 @@ public partial class MainWindow : Window
 			return;
 		}
 		// Style is cleared before maximizing so the window covers the whole screen.
+		// A window maximized already is restored first, else maximizing changes nothing.
+		WindowState = WindowState.Normal;
 		WindowStyle = WindowStyle.None;
 		WindowState = WindowState.Maximized;
 	}
